@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "ShopDataSO", menuName = "Shop/ShopData")]
+public class ShopDataSO : ScriptableObject
+{
+    public Sprite radio;
+    public Sprite poster;
+}
