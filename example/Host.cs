@@ -34,31 +34,31 @@ public class Host
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string verb = words.Length > 0 ? words[0].ToLowerInvariant() : "";
         string rest = string.Join(" ", words.Skip(1));
-        EventSystem events = EventSystem.current;
+        Action input = null;
         switch (verb)
         {
             case "quit": Stopped = true; return;
             case "wait": Wait(Number(rest)); return;
             case "look": Console.WriteLine(Look()); break;
             case "key":
-                if (Enum.TryParse(rest, true, out KeyCode key)) Input.PressKey(key);
+                if (Enum.TryParse(rest, true, out KeyCode key)) input = () => Input.PressKey(key);
                 else Console.WriteLine("no key named " + rest);
                 break;
-            case "click": With(rest, g => events.Click(g)); break;
-            case "hover": With(rest, g => events.PointerEnter(g)); break;
-            case "leave": With(rest, g => events.PointerExit()); break;
+            case "click": input = With(rest, g => EventSystem.current.Click(g)); break;
+            case "hover": input = With(rest, g => EventSystem.current.PointerEnter(g)); break;
+            case "leave": input = With(rest, g => EventSystem.current.PointerExit()); break;
             case "drag":
-                With(string.Join(" ", words.Skip(1).SkipLast(2)), g =>
-                    events.Drag(g, new Vector2(Number(words[^2]), Number(words[^1]))));
+                input = With(string.Join(" ", words.Skip(1).SkipLast(2)), g =>
+                    EventSystem.current.Drag(g, new Vector2(Number(words[^2]), Number(words[^1]))));
                 break;
             case "slide":
-                With(string.Join(" ", words.Skip(1).SkipLast(1)), g =>
-                    events.Drag(g, Vector2.zero, () => g.GetComponent<Slider>().value = Number(words[^1])));
+                input = With(string.Join(" ", words.Skip(1).SkipLast(1)), g =>
+                    EventSystem.current.Drag(g, Vector2.zero, () => g.GetComponent<Slider>().value = Number(words[^1])));
                 break;
             case "": break;
             default: Console.WriteLine(Help); break;
         }
-        Frame();
+        Frame(input);
     }
 
     /// <summary>Runs frames for that much game time.</summary>
@@ -68,20 +68,21 @@ public class Host
         for (int i = 0; i < frames && !Stopped; i++) Frame();
     }
 
-    void Frame()
+    void Frame(Action input = null)
     {
-        Engine.Frame(FrameStep);
+        Engine.Frame(FrameStep, input);
         if (Application.quitRequested) Stopped = true;
     }
 
     static float Number(string text) =>
         float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
 
-    void With(string name, Action<GameObject> act)
+    // The input reaches the object as the frame runs; the object is looked up now, as the player sees it.
+    Action With(string name, Action<GameObject> act)
     {
         GameObject g = Find(name);
         if (g == null) Console.WriteLine("nothing named " + name + " here");
-        else Engine.Safe(() => act(g));
+        return g == null ? null : () => act(g);
     }
 
     /// <summary>The active object of that name, or showing that picture; one that takes a click first.</summary>

@@ -340,6 +340,7 @@ public static class Scenes
         interior.radioBtns = ItemButtons("RadioButtons", interiorWin.transform, shop.radioList.ConvertAll(r => r.radioName), interior, interior.radioBtnImg);
         interior.posterBtns = ItemButtons("PosterButtons", interiorWin.transform, shop.posterList.ConvertAll(p => p.posterName), interior, interior.posterBtnImg);
         Button apply = Btn("ApplyButton", interiorWin.transform, "Buy", 250, -250, check.BuyApply);
+        check.buyBtnText = apply.GetComponentInChildren<TextMeshProUGUI>();
         apply.gameObject.SetActive(false);
         interior.applyBtn = apply.gameObject;
         interior.interiorWindow = interiorWin;
@@ -352,7 +353,6 @@ public static class Scenes
         check.shopDataSO = a.shopData;
         check.posDataSO = a.posData;
         check.score = score;
-        check.buyBtnText = apply.GetComponentInChildren<TextMeshProUGUI>();
         check.preRadio = Img("RadioPreview", interiorWin.transform, null, 250, 100, 160, 120);
         check.prePoster = Img("PosterPreview", interiorWin.transform, null, 250, -60, 120, 160);
         check.interiorStock = interiorStock;

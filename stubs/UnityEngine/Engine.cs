@@ -54,14 +54,15 @@ namespace UnityEngine
         /// <summary>Every live object of the loaded scenes, in the order they were made.</summary>
         public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed).ToArray();
 
-        /// <summary>Runs one frame of dt seconds of real time.</summary>
-        public static void Frame(float dt)
+        /// <summary>Runs one frame of dt seconds of real time; the player's input, if any, comes after Start.</summary>
+        public static void Frame(float dt, Action input = null)
         {
             frameCount++;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (Behaviour b in Behaviours())
                 if (b.awoken && !b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
+            if (input != null) Safe(input);
             foreach (Behaviour b in Behaviours())
                 if (b.started && b.isActiveAndEnabled) Safe(() => b.Tick(Time.deltaTime));
             foreach (Behaviour b in Behaviours())
