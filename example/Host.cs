@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 public class Host
 {
-    public const float FrameStep = 0.05f;
+    public const float FrameStep = 0.02f;
     public const string Help = "commands: click NAME | hover NAME | leave NAME | drag NAME DX DY | slide NAME VALUE | key NAME | wait SECONDS | look | quit";
 
     public readonly GameAssets Assets;

@@ -1,0 +1,51 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game afresh in a scene, as the host program does, and plays it with the
+// host's commands.
+public abstract class GameTest
+{
+    protected Host host;
+    protected GameAssets A => host.Assets;
+
+    protected void Start(string scene) => host = new Host(scene);
+
+    protected void Do(params string[] lines)
+    {
+        foreach (string line in lines) host.Run(line);
+    }
+
+    protected string Text(string name) => host.Find<TMP_Text>(name)?.text;
+    protected bool Shown(string name) => host.Find(name) != null;
+    protected T Get<T>(string name) where T : Component => host.Find<T>(name);
+    protected static T Any<T>() where T : Object => Object.FindAnyObjectByType<T>();
+
+    protected Customer WaitForCustomer()
+    {
+        for (int i = 0; i < 300 && Any<Customer>() == null; i++) host.Wait(Host.FrameStep);
+        return Any<Customer>();
+    }
+
+    // Owns every tape, so that each request can be met from the shelf.
+    protected void OwnAll() => A.videos.ForEach(v => v.hasVideo = true);
+
+    // Hands the customer the tape they asked for, then waits until they have gone.
+    protected void Serve()
+    {
+        Customer customer = WaitForCustomer();
+        Do("click " + customer.targetVideoData.videoName, "click Masterbutton");
+        for (int i = 0; i < 400 && customer != null; i++) host.Wait(Host.FrameStep);
+    }
+
+    protected void PlayDay()
+    {
+        for (int i = 0; i < 3; i++) Serve();
+        for (int i = 0; i < 400 && host.Scene == "OpenTime"; i++) host.Wait(Host.FrameStep);
+    }
+
+    protected static string[] Lines(CustomerLine line) => line.lines.ToArray();
+}
