@@ -46,7 +46,7 @@ public class Host
                 break;
             case "click": input = With(rest, g => EventSystem.current.Click(g)); break;
             case "hover": input = With(rest, g => EventSystem.current.PointerEnter(g)); break;
-            case "leave": input = With(rest, g => EventSystem.current.PointerExit()); break;
+            case "leave": input = With(rest, g => EventSystem.current.PointerExit(g)); break;
             case "drag":
                 input = With(string.Join(" ", words.Skip(1).SkipLast(2)), g =>
                     EventSystem.current.Drag(g, new Vector2(Number(words[^2]), Number(words[^1]))));

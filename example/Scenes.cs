@@ -136,7 +136,7 @@ public static class Scenes
         ScrollRect scroll = shelf.AddComponent<ScrollRect>();
         scroll.viewport = (RectTransform)UI("ShelfViewport", shelf.transform, 0, 0, 600, 300).transform;
         scroll.content = (RectTransform)UI("ShelfContent", scroll.viewport, 0, 0, 1200, 300).transform;
-        ScrollDirectionIndicator arrows = Manager<ScrollDirectionIndicator>("ScrollDirectionIndicator");
+        ScrollDirectionIndicator arrows = shelf.AddComponent<ScrollDirectionIndicator>();
         arrows.scrollRect = scroll;
         arrows.upArrow = Img("UpArrow", shelf.transform, "Arrow_Up", 0, 170, 40, 40).gameObject;
         arrows.downArrow = Img("DownArrow", shelf.transform, "Arrow_Down", 0, -170, 40, 40).gameObject;
@@ -386,15 +386,10 @@ public static class Scenes
         ShowFiles files = Manager<ShowFiles>("ShowFiles");
         files.notNowText = Text("NotNowText", desk, "", 0, -300, 800, 60);
         files.notNowText.gameObject.SetActive(false);
-        TypewriterEffect typer = Manager<TypewriterEffect>("TypewriterEffect");
+        TypewriterEffect typer = files.gameObject.AddComponent<TypewriterEffect>();
         typer.textBox = files.notNowText;
         typer.typingAudioSource = typer.gameObject.AddComponent<AudioSource>();
         typer.typingSound = a.Sound("Typing", 0.05f);
-
-        CloseToScene close = Manager<CloseToScene>("CloseToScene");
-        close.posDataSO = a.posData;
-        close.videoStock = videoStock;
-        SetField(close, "genreCount", new int[6]);
 
         // Desktop icons.
         float y = 400;
@@ -406,13 +401,18 @@ public static class Scenes
             ("MusicIcon", "MUSIC", musicBtn.ShowMusicWindow),
             ("SettingsIcon", "SETTINGS", settingsBtn.ShowSettingsWindow),
             ("FilesIcon", "FILES", files.IsShowFiles),
-            ("OpenButton", "OPEN STORE", close.ToOpen),
         })
         {
             Button icon = MenuButton(name, canvas, label, -860, y, click);
             if (name == "FilesIcon") icon.onClick.AddListener(() => typer.StartTyping("Not now. The back-room files can wait."));
             y -= 110;
         }
+        Button open = MenuButton("OpenButton", canvas, "OPEN STORE", -860, y);
+        CloseToScene close = open.gameObject.AddComponent<CloseToScene>();
+        close.posDataSO = a.posData;
+        close.videoStock = videoStock;
+        SetField(close, "genreCount", new int[6]);
+        open.onClick.AddListener(close.ToOpen);
         Pointer();
     }
 

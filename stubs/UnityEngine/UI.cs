@@ -145,10 +145,10 @@ namespace UnityEngine.EventSystems
             ForEach<IPointerEnterHandler>(Chain(target), h => h.OnPointerEnter(Data()));
         }
 
-        /// <summary>Host: the pointer leaves the object it is over.</summary>
-        public void PointerExit()
+        /// <summary>Host: the pointer leaves the object it is over (if given, only that one).</summary>
+        public void PointerExit(GameObject target = null)
         {
-            if (hovered == null) return;
+            if (hovered == null || (target != null && hovered != target)) return;
             GameObject left = hovered;
             hovered = null;
             ForEach<IPointerExitHandler>(Chain(left), h => h.OnPointerExit(Data()));
