@@ -121,10 +121,21 @@ public class Jobs : GameTest
     {
         Start("OpenTime");
         VideoData video = WaitForCustomer().targetVideoData;
-        Do("click DialogueText");
+        Do("click NextIndicator");
         Assert.Contains(Text("DialogueText"), Lines(A.startNodes[(int)video.genre].customerLine));
-        Do("click DialogueText");
-        Assert.True(Shown("Button_Choice1") && Shown("Button_Choice2") && Shown("Arrow1"));
+        Image next = Get<Image>("NextIndicator");
+        var blink = new System.Collections.Generic.HashSet<bool>();
+        for (int i = 0; i < 60; i++)
+        {
+            host.Wait(Host.FrameStep);
+            blink.Add(next.enabled);
+        }
+        Assert.Equal(2, blink.Count);
+        Do("click NextIndicator");
+        Assert.False(next.enabled);
+        Assert.True(Shown("Button_Choice1") && Shown("Button_Choice2") && Get<Image>("Arrow1").enabled);
+        Do("hover Button_Choice1");
+        Assert.Equal(Get<hoverEffect>("Button_Choice1").hoverColor, Get<Image>("Button_Choice1").color);
         Do("click Button_Choice1", "click DialogueText");
         Assert.Contains(Text("DialogueText"), Lines(Node(video.rating ? "Node_Adult" : "Node_All").customerLine));
         Do("click DialogueText", "click Button_Choice1", "click DialogueText");
@@ -144,6 +155,11 @@ public class Jobs : GameTest
         Transform content = host.Find("ShelfContent").transform;
         Assert.Equal(A.videos.Where(v => v.hasVideo).Select(v => v.videoName),
             content.Cast<Transform>().Select(slot => slot.Find("PosterImage").GetComponent<Image>().sprite.name));
+        Assert.False(Shown("DescriptionPanel"));
+        Do("click InfoButton");
+        Assert.True(Shown("DescriptionPanel"));
+        Do("click InfoButton");
+        Assert.False(Shown("DescriptionPanel"));
         Do("click Orbit 9");
         Assert.Equal("궤도 9", Text("VideoName"));
         Assert.Equal("정거장의 마지막 승무원들이 바깥에서 노크 소리를 듣는다.", Text("LogLine"));
