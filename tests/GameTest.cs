@@ -48,4 +48,8 @@ public abstract class GameTest
     }
 
     protected static string[] Lines(CustomerLine line) => line.lines.ToArray();
+
+    // A follow-up node of the talk, reached from a genre's start node.
+    protected DialogueNodeSO Node(string name) =>
+        A.startNodes.SelectMany(n => n.replyOptions).SelectMany(o => o.conditionalBranches).Select(b => b.nextNode).First(n => n.name == name);
 }

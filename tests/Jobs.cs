@@ -377,7 +377,4 @@ public class Jobs : GameTest
         Assert.True(Shown("LeftArrow"));
         Assert.False(Shown("RightArrow"));
     }
-
-    DialogueNodeSO Node(string name) =>
-        A.startNodes.SelectMany(n => n.replyOptions).SelectMany(o => o.conditionalBranches).Select(b => b.nextNode).First(n => n.name == name);
 }

@@ -83,9 +83,8 @@ public class Rules : GameTest
         }
         Any<DialogueStarter>().SetTargetVideo(Tape("T", CustomerVideoType.Comedy, adult, foreign));
         Do("click DialogueText", "click DialogueText", "click Button_Choice" + choice, "click DialogueText");
-        var nodes = A.startNodes.SelectMany(n => n.replyOptions).SelectMany(o => o.conditionalBranches).Select(b => b.nextNode);
         if (next == null) Assert.Equal("기다릴게요.", Text("DialogueText"));
-        else Assert.Contains(Text("DialogueText"), Lines(nodes.First(n => n.name == next).customerLine));
+        else Assert.Contains(Text("DialogueText"), Lines(Node(next).customerLine));
     }
 
     [Theory]
