@@ -39,7 +39,7 @@ public class Host
         {
             case "quit": Stopped = true; return;
             case "wait": Wait(Number(rest)); return;
-            case "look": Console.WriteLine(Look()); break;
+            case "look": Frame(); Console.WriteLine(Look()); return;
             case "key":
                 if (Enum.TryParse(rest, true, out KeyCode key)) input = () => Input.PressKey(key);
                 else Console.WriteLine("no key named " + rest);
