@@ -7,7 +7,6 @@ using UnityEngine.Video;
 
 public class GameAssets
 {
-    public readonly List<VideoData> videos = new List<VideoData>();
     public readonly AllVideoSO allVideo = ScriptableObject.CreateInstance<AllVideoSO>();
     public readonly List<DialogueNodeSO> startNodes = new List<DialogueNodeSO>();
     public readonly PlayerReply firstAsk;
@@ -141,7 +140,6 @@ public class GameAssets
         v.logLineKR = logLineKR;
         v.genreKR = (CustomerVideoTypeKR)(int)genre;
         v.hasVideo = owned;
-        videos.Add(v);
         allVideo.allVideo.Add(v);
     }
 

@@ -186,7 +186,7 @@ public static class Scenes
         customers.spawnPoint = UI("SpawnPoint", canvas, 0, 250, 10, 10).transform;
         customers.videoUIManager = videoUI;
         customers.revenueManager = revenue;
-        customers.allVideoDataList = new List<VideoData>(a.videos);
+        customers.allVideoDataList = new List<VideoData>(a.allVideo.allVideo);
         customers.fadeController = fade;
         customers.dialogueStarter = dialogue;
         customers.customerCharacters = new List<CustomerManager.CustomerCharacter>(a.characters);
@@ -263,8 +263,8 @@ public static class Scenes
         videoStock.allVideoSO = a.allVideo;
 
         GameObject videoWin = Window("VideoShopWindow", desk, 200, 0, 900, 700);
-        Btn("VideoTab", videoWin.transform, "VIDEO", -350, 250, videoBtn.videoShopOpen);
-        Btn("MusicTab", videoWin.transform, "MUSIC", -200, 250, videoBtn.MusicShopOpen);
+        videoBtn.videoType = Btn("VideoTab", videoWin.transform, "VIDEO", -350, 250, videoBtn.videoShopOpen);
+        videoBtn.musicType = Btn("MusicTab", videoWin.transform, "MUSIC", -200, 250, videoBtn.MusicShopOpen);
         UnityEngine.Events.UnityAction[] adds = { videoBtn.AddStock1, videoBtn.AddStock2, videoBtn.AddStock3 };
         for (int i = 0; i < 3; i++)
         {
@@ -305,8 +305,6 @@ public static class Scenes
         videoBtn.videoStockPrint = print;
         videoBtn.videoStockList = stockList;
         videoBtn.soldOutVideo = soldOut;
-        videoBtn.videoType = videoWin.transform.Find("VideoTab").GetComponent<Button>();
-        videoBtn.musicType = videoWin.transform.Find("MusicTab").GetComponent<Button>();
         videoBtn.videoInfoUI = panel;
         videoBtn.windowsLayerManager = layers;
         print.shopManager = shop;

@@ -24,27 +24,33 @@ public abstract class GameTest
     protected T Get<T>(string name) where T : Component => host.Find<T>(name);
     protected static T Any<T>() where T : Object => Object.FindAnyObjectByType<T>();
 
+    // Runs frames while the condition holds, for at most that many frames.
+    protected void WaitWhile(System.Func<bool> condition, int frames)
+    {
+        for (int i = 0; i < frames && condition(); i++) host.Wait(Host.FrameStep);
+    }
+
     protected Customer WaitForCustomer()
     {
-        for (int i = 0; i < 300 && Any<Customer>() == null; i++) host.Wait(Host.FrameStep);
+        WaitWhile(() => Any<Customer>() == null, 300);
         return Any<Customer>();
     }
 
     // Owns every tape, so that each request can be met from the shelf.
-    protected void OwnAll() => A.videos.ForEach(v => v.hasVideo = true);
+    protected void OwnAll() => A.allVideo.allVideo.ForEach(v => v.hasVideo = true);
 
     // Hands the customer the tape they asked for, then waits until they have gone.
     protected void Serve()
     {
         Customer customer = WaitForCustomer();
         Do("click " + customer.targetVideoData.videoName, "click Masterbutton");
-        for (int i = 0; i < 400 && customer != null; i++) host.Wait(Host.FrameStep);
+        WaitWhile(() => customer != null, 400);
     }
 
     protected void PlayDay()
     {
         for (int i = 0; i < 3; i++) Serve();
-        for (int i = 0; i < 400 && host.Scene == "OpenTime"; i++) host.Wait(Host.FrameStep);
+        WaitWhile(() => host.Scene == "OpenTime", 400);
     }
 
     protected static string[] Lines(CustomerLine line) => line.lines.ToArray();

@@ -110,7 +110,7 @@ public class Jobs : GameTest
         Customer customer = WaitForCustomer();
         var character = A.characters.Single(c => c.characterName == customer.customerName);
         Assert.Same(character.animator, customer.GetComponent<Animator>().runtimeAnimatorController);
-        Assert.Contains(customer.targetVideoData, A.videos);
+        Assert.Contains(customer.targetVideoData, A.allVideo.allVideo);
         Assert.Equal(customer.customerName + ":", Text("NameText"));
         string typed = Text("DialogueText");
         Assert.Contains(Lines(A.startNodes[(int)customer.targetVideoData.genre].customerLine), l => l.StartsWith(typed) && l != typed);
@@ -153,7 +153,7 @@ public class Jobs : GameTest
         Start("OpenTime");
         WaitForCustomer();
         Transform content = host.Find("ShelfContent").transform;
-        Assert.Equal(A.videos.Where(v => v.hasVideo).Select(v => v.videoName),
+        Assert.Equal(A.allVideo.allVideo.Where(v => v.hasVideo).Select(v => v.videoName),
             content.Cast<Transform>().Select(slot => slot.Find("PosterImage").GetComponent<Image>().sprite.name));
         Assert.False(Shown("DescriptionPanel"));
         Do("click InfoButton");
@@ -196,7 +196,7 @@ public class Jobs : GameTest
         PlayDay();
         Assert.Equal("ClosedTime", host.Scene);
         Assert.Equal(3, A.posData.dvdName.Count);
-        Assert.Equal(A.posData.dvdName.Sum(n => A.videos.Single(v => v.videoName == n).rentPrice), RevenueManager.Instance.totalEarnings);
+        Assert.Equal(A.posData.dvdName.Sum(n => A.allVideo.allVideo.Single(v => v.videoName == n).rentPrice), RevenueManager.Instance.totalEarnings);
         Assert.Equal(0, RevenueManager.Instance.dailyEarnings);
     }
 

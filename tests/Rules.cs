@@ -96,7 +96,7 @@ public class Rules : GameTest
         Start("OpenTime");
         SceneManager.LoadScene("ClosedTime");
         Do("wait 0.1");
-        A.videos.ForEach(v => v.hasVideo = owned.Contains(v.videoName));
+        A.allVideo.allVideo.ForEach(v => v.hasVideo = owned.Contains(v.videoName));
         A.posData.today = 7;
         CloseToScene close = Any<CloseToScene>();
         Do("click OpenButton");

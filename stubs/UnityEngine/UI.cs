@@ -86,7 +86,6 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
         public VideoClip clip;
-        public bool isLooping;
         public bool isPlaying { get; private set; }
         public double time { get; set; }
 
@@ -98,7 +97,7 @@ namespace UnityEngine.Video
             time += dt;
             if (time < clip.length) return;
             time = 0;
-            isPlaying = isLooping;
+            isPlaying = false;
             loopPointReached?.Invoke(this);
         }
     }
