@@ -137,6 +137,11 @@ public class VideoUIManager : MonoBehaviour
             return;
         }
 
+        if (selected == null)
+        {
+            return; // 아직 고른 비디오가 없으면 제출하지 않음
+        }
+
         VideoData target = currentCustomer.targetVideoData;
 
         posEditor.InputVideoData(target, selected);

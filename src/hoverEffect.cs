@@ -17,7 +17,7 @@ public class hoverEffect : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     public Color hoverTextColor = Color.white;
     [Header("강조 여부 설정")]
     [Tooltip("0: 없음, 1: 첫번째만 확대, 2: 두번째만 확대, 3: 둘다 확대")]
-    private int lineChecker;
+    public int lineChecker;
 
     private Vector2 originalSize;
 

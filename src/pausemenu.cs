@@ -77,6 +77,7 @@ public class pausemenu : MonoBehaviour
 
     public void Opening()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("OpenTime");
     }
 }

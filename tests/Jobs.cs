@@ -54,6 +54,11 @@ public class Jobs : GameTest
     [Fact]
     public void EscapePausesContinueResumesQuitStops()
     {
+        Start("Title");
+        Do("wait 0.1", "click PauseButton", "click StartButton", "wait 0.1");
+        Assert.Equal("OpenTime", host.Scene);
+        Assert.Equal(1f, Time.timeScale);
+
         Start("OpenTime");
         Do("wait 0.1", "key Escape");
         Assert.Equal(0f, Time.timeScale);
@@ -134,8 +139,10 @@ public class Jobs : GameTest
         Do("click NextIndicator");
         Assert.False(next.enabled);
         Assert.True(Shown("Button_Choice1") && Shown("Button_Choice2") && Get<Image>("Arrow1").enabled);
+        Get<hoverEffect>("Button_Choice1").lineChecker = 1;
         Do("hover Button_Choice1");
         Assert.Equal(Get<hoverEffect>("Button_Choice1").hoverColor, Get<Image>("Button_Choice1").color);
+        Assert.Equal(120f, Get<RectTransform>("Button_Choice1").sizeDelta.y);
         Do("click Button_Choice1", "click DialogueText");
         Assert.Contains(Text("DialogueText"), Lines(Node(video.rating ? "Node_Adult" : "Node_All").customerLine));
         Do("click DialogueText", "click Button_Choice1", "click DialogueText");
@@ -173,6 +180,12 @@ public class Jobs : GameTest
         OwnAll();
         Customer first = WaitForCustomer();
         VideoData video = first.targetVideoData;
+        System.IO.TextWriter console = Console.Out;
+        var log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        Do("click Masterbutton");
+        Console.SetOut(console);
+        Assert.DoesNotContain("Error", log.ToString());
         Do("click " + video.videoName, "click Masterbutton");
         Assert.Equal(new[] { 5 }, A.posData.score);
         Assert.Equal(video.rentPrice, A.posData.hasMoney);
