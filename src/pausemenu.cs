@@ -77,7 +77,7 @@ public class pausemenu : MonoBehaviour
 
     public void Opening()
     {
-        Time.timeScale = 1f;
+        ResumeGame();
         SceneManager.LoadScene("OpenTime");
     }
 }
