@@ -15,11 +15,11 @@ public class InteriorStock : MonoBehaviour
     public List<RadioSO> SortOnRadioStock()
     {
         List<RadioSO> outRadioList = new List<RadioSO>();
-        foreach (RadioSO radioStockList in allRadioSO.allRadio)
+        foreach (RadioSO radio in allRadioSO.allRadio)
         {
-            if (radioStockList.hasThis == false)
+            if (radio.hasThis == false)
             {
-                outRadioList.Add(radioStockList);
+                outRadioList.Add(radio);
             }
         }
         return outRadioList;
@@ -27,11 +27,11 @@ public class InteriorStock : MonoBehaviour
     public List<PosterSO> SortOnPosterStock()
     {
         List<PosterSO> outPosterList = new List<PosterSO>();
-        foreach (PosterSO posterStockList in allPosterSO.allPoster)
+        foreach (PosterSO poster in allPosterSO.allPoster)
         {
-            if (posterStockList.hasThis == false)
+            if (poster.hasThis == false)
             {
-                outPosterList.Add(posterStockList);
+                outPosterList.Add(poster);
             }
         }
         return outPosterList;

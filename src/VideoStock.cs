@@ -13,29 +13,29 @@ public class VideoStock : MonoBehaviour
 
     public List<VideoData> SortOnStock()
     {
-        List<VideoData> availavleVideoStock = new List<VideoData>();
+        List<VideoData> availableVideoStock = new List<VideoData>();
 
-        foreach (VideoData videoStockList in allVideoSO.allVideo)
+        foreach (VideoData video in allVideoSO.allVideo)
         {
-            if (videoStockList.hasVideo == true)
+            if (video.hasVideo == true)
             {
-                availavleVideoStock.Add(videoStockList);
+                availableVideoStock.Add(video);
             }
         }
-        return availavleVideoStock;
+        return availableVideoStock;
     }
 
     public List<VideoData> SortOutStock()
     {
-        List<VideoData> notAvailavleVideoStock = new List<VideoData>();
+        List<VideoData> notAvailableVideoStock = new List<VideoData>();
 
-        foreach (VideoData videoStockList in allVideoSO.allVideo)
+        foreach (VideoData video in allVideoSO.allVideo)
         {
-            if (videoStockList.hasVideo == false)
+            if (video.hasVideo == false)
             {
-                notAvailavleVideoStock.Add(videoStockList);
+                notAvailableVideoStock.Add(video);
             }
         }
-        return notAvailavleVideoStock;
+        return notAvailableVideoStock;
     }
 }

@@ -18,23 +18,23 @@ public class VideoStockList : MonoBehaviour
 
     void Start()
     {
-        NothingVideo();
+        StockUnownedVideos();
 
     }
 
-    void NothingVideo()
+    void StockUnownedVideos()
     {
-        List<VideoData> notAvailavleVideoStock = new List<VideoData>();
+        List<VideoData> notAvailableVideoStock = new List<VideoData>();
 
 
-        foreach (VideoData videoStockList in allVideoSO.allVideo)
+        foreach (VideoData video in allVideoSO.allVideo)
         {
-            if (videoStockList.hasVideo == false)
+            if (video.hasVideo == false)
             {
-                notAvailavleVideoStock.Add(videoStockList);
+                notAvailableVideoStock.Add(video);
             }
         }
-        ShopOnVideo(notAvailavleVideoStock);
+        ShopOnVideo(notAvailableVideoStock);
     }
 
     void ShopOnVideo(List<VideoData> videos)
