@@ -58,9 +58,9 @@ public class DialogueStarter : MonoBehaviour
     private bool isWaitingForClickAfterTyping = false;
     // 타이핑 하는 동안 출력 되는 코루틴
 
-    string GetRandomLine(CustomerLine customer)
+    string GetRandomLine(CustomerLine customerLine)
     {
-        return customer.lines[Random.Range(0, customer.lines.Count)];
+        return customerLine.lines[Random.Range(0, customerLine.lines.Count)];
     }
     string GetRandomReply(PlayerReply reply)
     {

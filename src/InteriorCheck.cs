@@ -134,9 +134,9 @@ public class InteriorCheck : MonoBehaviour
         interiorBtn.ShowSelectedInteriorPrice();
     }
 
-    public void AddBuy(bool t)
+    public void AddBuy(bool hadBought)
     {
-        if (t) 
+        if (hadBought)
         {
             if (radio != null) { shopDataSO.radio = img; return; }
             if (poster != null) { shopDataSO.poster = img; return; }

@@ -25,13 +25,13 @@ public class PosEditor : PosManager
     public bool isMatchAge;
 
 
-    public void InputVideoData(VideoData TarData, VideoData selData)
+    public void InputVideoData(VideoData targetData, VideoData selectedData)
     {   
-        this.dvdName = TarData.videoName;
-        this.genre = TarData.genre;
-        this.rating = TarData.rating;
-        this.language = TarData.language;
-        this.rentPrice = TarData.rentPrice;
+        this.dvdName = targetData.videoName;
+        this.genre = targetData.genre;
+        this.rating = targetData.rating;
+        this.language = targetData.language;
+        this.rentPrice = targetData.rentPrice;
 
         targetName = dvdName.ToString();
         targetGenre = genre.ToString();
@@ -40,10 +40,10 @@ public class PosEditor : PosManager
         
         
         
-        selectName = selData.videoName.ToString();
-        selectGenre = selData.genre.ToString();
-        selectLanguage = selData.language;
-        selectRating = selData.rating;
+        selectName = selectedData.videoName.ToString();
+        selectGenre = selectedData.genre.ToString();
+        selectLanguage = selectedData.language;
+        selectRating = selectedData.rating;
 
         Result();
     }

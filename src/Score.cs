@@ -58,7 +58,7 @@ public class Score : MonoBehaviour
 
         
 
-        int Date = 20 + posDataSO.today;
+        int date = 20 + posDataSO.today;
 
 
         string line = "--------------------------------\n";
@@ -67,7 +67,7 @@ public class Score : MonoBehaviour
 
 
         PosTextH.text = "<size=30><font-weight=900>SALES RECORD</font-weight></size>\n\n" +
-            "<size=24><font-weight=900>JULY " + Date.ToString() + "th\n\n" + "</font-weight></size>" + "<size=24>" + line + "</size=24>" +
+            "<size=24><font-weight=900>JULY " + date.ToString() + "th\n\n" + "</font-weight></size>" + "<size=24>" + line + "</size=24>" +
             "<font-weight=900>ITEM" +
             "                            PRICE  REPUTATION" + "\n" + "<size=24>" + line + "</size=24>" +
             "\n\n\n\n\n\n\n" + "<size=24>"+ line +"</size=24>"+ "\n\n\n\n\n" +"<size=24>"+ line +"</size=24></font-weight>";
@@ -152,15 +152,15 @@ public class Score : MonoBehaviour
 
     public void result()
     {
-        string abc = ScoreABC();
+        string grade = ScoreABC();
 
         
 
-        if (abc == "A")
+        if (grade == "A")
         {
             scoreA.gameObject.SetActive(true);
         }
-        else if (abc == "B")
+        else if (grade == "B")
         {
             scoreB.gameObject.SetActive(true);
         }
@@ -182,16 +182,16 @@ public class Score : MonoBehaviour
         }
 
 
-        string abc = "C";
+        string grade = "C";
         if(score >= 10)
         {
-            abc = "A";
+            grade = "A";
         }
         else if(score >= 5 && score < 10)
         {
-            abc = "B";
+            grade = "B";
         }
 
-        return abc;
+        return grade;
     }
 }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class TransVideoData : MonoBehaviour
 {
-    public string LanguageKR(bool aa)
+    public string LanguageKR(bool isEnglish)
     {
-        if (aa == false)
+        if (isEnglish == false)
         {
             return "외국어";
         }
@@ -14,9 +14,9 @@ public class TransVideoData : MonoBehaviour
         }
     }
 
-    public string RatingKR(bool aa)
+    public string RatingKR(bool isAdult)
     {
-        if (aa == false)
+        if (isAdult == false)
         {
             return "전체";
         }

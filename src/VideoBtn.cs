@@ -140,10 +140,10 @@ public class VideoBtn : MonoBehaviour
             memoLock.color = newColor;
         }
         memoLock.gameObject.SetActive(true);
-        StartCoroutine(HandleMomoUI());
+        StartCoroutine(HandleMemoUI());
     }
 
-    IEnumerator HandleMomoUI()
+    IEnumerator HandleMemoUI()
     {
 
         yield return new WaitForSeconds(0.2f);

@@ -29,9 +29,9 @@ public class VideoUIManager : MonoBehaviour
 
     bool isPaused = false;
 
-    string GetRandomLine(CustomerLine customer)
+    string GetRandomLine(CustomerLine customerLine)
     {
-        return customer.lines[Random.Range(0, customer.lines.Count)];
+        return customerLine.lines[Random.Range(0, customerLine.lines.Count)];
     }
 
     [Header("손님 대사 출력")]
