@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "AllVideoSO", menuName = "Video Store/AllVideo")]
+[CreateAssetMenu(fileName = "AllVideoSO", menuName = "Video Store/AllVideo")]
 public class AllVideoSO : ScriptableObject
 {
     public List<VideoData> allVideo = new List<VideoData>();

@@ -25,8 +25,7 @@ public class InteriorBtn : MonoBehaviour
     public void ShowInteriorWindow() {
         if (!interiorWindow.activeSelf)
         {
-            string windowName = "interior";
-            windowsLayerManager.BringToFront(windowName);
+            windowsLayerManager.BringToFront("interior");
             interiorWindow.SetActive(true);
         }
         else {

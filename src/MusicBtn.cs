@@ -11,14 +11,13 @@ public class MusicBtn : MonoBehaviour
     {
         if (canShowCounter == true)
         {
-            string windowName = "music";
-            windowsLayerManager.BringToFront(windowName);
-            musicWindow.gameObject.SetActive(true);
+            windowsLayerManager.BringToFront("music");
+            musicWindow.SetActive(true);
             canShowCounter = false;
         }
         else
         {
-            musicWindow.gameObject.SetActive(false);
+            musicWindow.SetActive(false);
             canShowCounter = true;
         }
     }

@@ -33,14 +33,14 @@ public class PosEditor : PosManager
         this.language = targetData.language;
         this.rentPrice = targetData.rentPrice;
 
-        targetName = dvdName.ToString();
+        targetName = dvdName;
         targetGenre = genre.ToString();
         targetLanguage = language;
         targetRating = rating;
         
         
         
-        selectName = selectedData.videoName.ToString();
+        selectName = selectedData.videoName;
         selectGenre = selectedData.genre.ToString();
         selectLanguage = selectedData.language;
         selectRating = selectedData.rating;

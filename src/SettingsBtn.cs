@@ -14,14 +14,13 @@ public class SettingsBtn : MonoBehaviour
     {
         if (canShowCounter == true)
         {
-            string windowName = "settings";
-            windowsLayerManager.BringToFront(windowName);
-            settingsWindow.gameObject.SetActive(true);
+            windowsLayerManager.BringToFront("settings");
+            settingsWindow.SetActive(true);
             canShowCounter = false;
         }
         else
         {
-            settingsWindow.gameObject.SetActive(false);
+            settingsWindow.SetActive(false);
             canShowCounter = true;
         }
     }

@@ -12,14 +12,13 @@ public class ShowPos : MonoBehaviour
     {
         if (canShowCounter == true)
         {
-            string windowName = "pos";
-            windowsLayerManager.BringToFront(windowName);
-            pos.gameObject.SetActive(true);
+            windowsLayerManager.BringToFront("pos");
+            pos.SetActive(true);
             canShowCounter = false;
         }
         else
         {
-            pos.gameObject.SetActive(false);
+            pos.SetActive(false);
             canShowCounter = true;
         }
     }

@@ -34,7 +34,6 @@ public class SoldOutVideo : MonoBehaviour
             videoStockList.videoStock[videoIndex].hasVideo = true;
             int dvdPrice = videoStockList.videoStock[videoIndex].buyPrice;
             posDataSO.hasMoney = posDataSO.hasMoney - dvdPrice;
-            string videoName = videoStockList.videoStock[videoIndex].videoName;
 
             score.ShowScore();
             Ribbon();

@@ -22,8 +22,7 @@ public class VideoStockPrint : MonoBehaviour
     {
         if (videoShopWindow.activeSelf == false)
         {
-            string windowName = "video";
-            windowsLayerManager.BringToFront(windowName);
+            windowsLayerManager.BringToFront("video");
             videoShopWindow.SetActive(true);
         }
         else

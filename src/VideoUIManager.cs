@@ -57,7 +57,7 @@ public class VideoUIManager : MonoBehaviour
     {
         if (customerController == null)
         {
-            customerController = UnityEngine.Object.FindAnyObjectByType<CustomerController>();
+            customerController = FindAnyObjectByType<CustomerController>();
         }
 
         if (isCustomerDoneSpeaking)
