@@ -13,11 +13,11 @@ public static class Scenes
 {
     public static readonly string[] Names = { "Intro", "Opening", "Title", "OpenTime", "ClosedTime", "NormalEnding", "Ending" };
 
-    static GameAssets a;
+    static GameAssets assets;
 
     public static void Build(string scene, GameAssets assets)
     {
-        a = assets;
+        Scenes.assets = assets;
         Manager<EventSystem>("EventSystem");
         Transform canvas = UI("Canvas", null, 960, 540, 1920, 1080).transform;
         switch (scene)
@@ -35,9 +35,9 @@ public static class Scenes
 
     static void Intro(Transform canvas)
     {
-        Img("VideoScreen", canvas, a.introVideo.name, 0, 0, 1920, 1080);
+        Img("VideoScreen", canvas, assets.introVideo.name, 0, 0, 1920, 1080);
         VideoPlayer player = Manager<VideoPlayer>("IntroPlayer");
-        player.clip = a.introVideo;
+        player.clip = assets.introVideo;
         player.gameObject.AddComponent<StartVideoPlayer>().videoPlayer = player;
     }
 
@@ -45,14 +45,14 @@ public static class Scenes
     {
         OpeningText story = Manager<OpeningText>("OpeningText");
         story.scoreText = Text("StoryText", canvas, "", 0, 0, 1400, 400);
-        story.Blip2 = a.Sound("Blip2");
+        story.Blip2 = assets.Sound("Blip2");
     }
 
     static void NormalEnding(Transform canvas)
     {
         EndingText ending = Manager<EndingText>("EndingText");
         ending.scoreText = Text("EndingStory", canvas, "", 0, 100, 1400, 400);
-        ending.Blip2 = a.Sound("Blip2");
+        ending.Blip2 = assets.Sound("Blip2");
         Manager<Restart>("Restart").textToBlink = Text("RestartText", canvas, "- THE END -", 0, -300);
     }
 
@@ -67,8 +67,8 @@ public static class Scenes
         Img("Logo", canvas, "Logo_VideoStore", 0, 250, 800, 300);
         Manager<StartGame>("StartGame", s =>
         {
-            s.interiorSprite = new List<Sprite> { a.Art("Radio_Default"), a.Art("Poster_Default") };
-            s.shopDataSO = a.shopData;
+            s.interiorSprite = new List<Sprite> { assets.Art("Radio_Default"), assets.Art("Poster_Default") };
+            s.shopDataSO = assets.shopData;
         });
         Manager<Restart>("Restart").textToBlink = Text("PressStart", canvas, "PRESS START", 0, 40);
 
@@ -83,13 +83,13 @@ public static class Scenes
         story.onClick.AddListener(() => fader.FadeAndLoadScene("Opening"));
         Buttonsound sound = start.gameObject.AddComponent<Buttonsound>();
         sound.audioSource = start.gameObject.AddComponent<AudioSource>();
-        sound.clickSound = a.Sound("ButtonClick");
+        sound.clickSound = assets.Sound("ButtonClick");
         sound.targetButton = start;
 
         BGMManager bgm = Manager<BGMManager>("BGMManager");
         bgm.bgmSource = bgm.gameObject.AddComponent<AudioSource>();
         bgm.bgmSource.loop = true;
-        bgm.bgmClips = new[] { a.Sound("TitleTheme", 120f), a.Sound("CityNights", 150f) };
+        bgm.bgmClips = new[] { assets.Sound("TitleTheme", 120f), assets.Sound("CityNights", 150f) };
         bgm.switchBGMButtonMain = Btn("BGMButton", canvas, "BGM", 850, 480);
 
         var layers = Manager<WindowsLayerManager>("WindowsLayerManager");
@@ -107,12 +107,12 @@ public static class Scenes
         DialogueStarter dialogue = Manager<DialogueStarter>("DialogueStarter");
         VideoUIManager videoUI = Manager<VideoUIManager>("VideoUIManager");
         VideoStock stock = Manager<VideoStock>("VideoStock");
-        stock.allVideoSO = a.allVideo;
+        stock.allVideoSO = assets.allVideo;
         VideoInventory inventory = Manager<VideoInventory>("VideoInventory");
         inventory.ownedVideos = stock.SortOnStock();
 
         ShopOpening shop = Manager<ShopOpening>("ShopOpening");
-        shop.shopDataSO = a.shopData;
+        shop.shopDataSO = assets.shopData;
         shop.radio = Img("Radio", canvas, null, -800, 400, 160, 120);
         shop.poster = Img("Poster", canvas, null, -500, 400, 160, 220);
 
@@ -126,7 +126,7 @@ public static class Scenes
         GameObject slotPrefab = Engine.Prefab(() =>
         {
             GameObject slot = UI("VideoSlot", null, 0, 0, 120, 180);
-            slot.AddComponent<Image>().sprite = a.Art("SlotFrame");
+            slot.AddComponent<Image>().sprite = assets.Art("SlotFrame");
             slot.AddComponent<Button>();
             slot.AddComponent<VideoSlotCursor>();
             UI("PosterImage", slot.transform, 0, 0, 110, 170).AddComponent<Image>();
@@ -164,10 +164,10 @@ public static class Scenes
         dialogue.replyButtons = new[] { Choice("Button_Choice1", canvas, -120), Choice("Button_Choice2", canvas, -200) };
         dialogue.replyArrows = new[] { Blinking("Arrow1", canvas, "Arrow_Reply", -100, -120), Blinking("Arrow2", canvas, "Arrow_Reply", -100, -200) };
         dialogue.CustomerManager = customers;
-        dialogue.firstask = a.firstAsk;
-        dialogue.allNodes = a.startNodes.ToArray();
+        dialogue.firstask = assets.firstAsk;
+        dialogue.allNodes = assets.startNodes.ToArray();
         dialogue.typingAudioSource = dialogue.gameObject.AddComponent<AudioSource>();
-        dialogue.typingClip = a.Sound("Typing", 0.05f);
+        dialogue.typingClip = assets.Sound("Typing", 0.05f);
 
         FadeController fade = Manager<FadeController>("FadeController");
         fade.fadeImage = Img("FadeImage", canvas, null, 0, 0, 1920, 1080);
@@ -175,7 +175,7 @@ public static class Scenes
         GameObject customerPrefab = Engine.Prefab(() =>
         {
             GameObject c = UI("Customer", null, 0, 0, 300, 500);
-            c.AddComponent<Image>().sprite = a.Art("Customer");
+            c.AddComponent<Image>().sprite = assets.Art("Customer");
             c.AddComponent<Customer>();
             c.AddComponent<Animator>();
             c.AddComponent<CustomerController>();
@@ -186,12 +186,12 @@ public static class Scenes
         customers.spawnPoint = UI("SpawnPoint", canvas, 0, 250, 10, 10).transform;
         customers.videoUIManager = videoUI;
         customers.revenueManager = revenue;
-        customers.allVideoDataList = new List<VideoData>(a.allVideo.allVideo);
+        customers.allVideoDataList = new List<VideoData>(assets.allVideo.allVideo);
         customers.fadeController = fade;
         customers.dialogueStarter = dialogue;
-        customers.customerCharacters = new List<CustomerManager.CustomerCharacter>(a.characters);
+        customers.customerCharacters = new List<CustomerManager.CustomerCharacter>(assets.characters);
         customers.CustomersAppearanceAudioSource = customers.gameObject.AddComponent<AudioSource>();
-        customers.CustomersAppearanceClip = a.Sound("DoorBell", 1f);
+        customers.CustomersAppearanceClip = assets.Sound("DoorBell", 1f);
 
         videoUI.inventory = inventory;
         videoUI.videoSlotPrefab = slotPrefab;
@@ -200,10 +200,10 @@ public static class Scenes
         videoUI.revenueManager = revenue;
         videoUI.videoInfoDisplay = info;
         videoUI.VideosDescriptionPanel = description;
-        videoUI.lineFor0Match = a.reactions[0];
-        videoUI.lineFor1Match = a.reactions[1];
-        videoUI.lineFor2Match = a.reactions[2];
-        videoUI.lineFor3Match = a.reactions[3];
+        videoUI.lineFor0Match = assets.reactions[0];
+        videoUI.lineFor1Match = assets.reactions[1];
+        videoUI.lineFor2Match = assets.reactions[2];
+        videoUI.lineFor3Match = assets.reactions[3];
         videoUI.Masterbutton = Btn("Masterbutton", canvas, "GIVE", 0, 20);
         videoUI.customerDialogueText = dialogue.dialogueText;
         videoUI.button1 = dialogue.replyButtons[0].gameObject;
@@ -213,7 +213,7 @@ public static class Scenes
 
         SellManager sell = Manager<SellManager>("SellManager");
         sell.bgmSource = sell.gameObject.AddComponent<AudioSource>();
-        sell.bgmClips = new[] { a.Sound("StoreMix1", 180f), a.Sound("StoreMix2", 200f) };
+        sell.bgmClips = new[] { assets.Sound("StoreMix1", 180f), assets.Sound("StoreMix2", 200f) };
         sell.switchBGMButton = Btn("MusicSwitchButton", canvas, "RADIO", -800, 300);
 
         Pause(canvas, null, null);
@@ -228,7 +228,7 @@ public static class Scenes
         // The POS window with the day's receipt.
         GameObject pos = Window("PosWindow", desk, -400, 0, 600, 900);
         Score score = Manager<Score>("Score");
-        score.posDataSO = a.posData;
+        score.posDataSO = assets.posData;
         score.PosTextH = Text("PosTextH", pos.transform, "", 0, 200, 560, 500);
         score.PosTextL = Text("PosTextL", pos.transform, "", -120, 0, 300, 400);
         score.PosTextR = Text("PosTextR", pos.transform, "", 150, 0, 260, 400);
@@ -248,19 +248,19 @@ public static class Scenes
         // The video shop.
         ShopManager shop = Manager<ShopManager>("ShopManager");
         shop.score = score;
-        shop.shopDataSO = a.shopData;
-        shop.radioList = new List<RadioSO>(a.allRadio.allRadio);
-        shop.posterList = new List<PosterSO>(a.allPoster.allPoster);
+        shop.shopDataSO = assets.shopData;
+        shop.radioList = new List<RadioSO>(assets.allRadio.allRadio);
+        shop.posterList = new List<PosterSO>(assets.allPoster.allPoster);
         VideoBtn videoBtn = Manager<VideoBtn>("VideoShop");
         videoBtn.gameObject.AddComponent<AudioSource>().playOnAwake = false;
         VideoStockPrint print = Manager<VideoStockPrint>("VideoStockPrint");
         VideoStockList stockList = Manager<VideoStockList>("VideoStockList");
-        stockList.allVideoSO = a.allVideo;
+        stockList.allVideoSO = assets.allVideo;
         SoldOutVideo soldOut = Manager<SoldOutVideo>("SoldOutVideo");
         VideoLimit limit = Manager<VideoLimit>("VideoLimit");
         TransVideoData trans = Manager<TransVideoData>("TransVideoData");
         VideoStock videoStock = Manager<VideoStock>("VideoStock");
-        videoStock.allVideoSO = a.allVideo;
+        videoStock.allVideoSO = assets.allVideo;
 
         GameObject videoWin = Window("VideoShopWindow", desk, 200, 0, 900, 700);
         videoBtn.videoType = Btn("VideoTab", videoWin.transform, "VIDEO", -350, 250, videoBtn.videoShopOpen);
@@ -279,7 +279,7 @@ public static class Scenes
             videoBtn.musicStock.Add(b);
             b.gameObject.SetActive(false);
         }
-        videoBtn.musicSource = new List<AudioClip> { a.Sound("Record1", 60f), a.Sound("Record2", 60f) };
+        videoBtn.musicSource = new List<AudioClip> { assets.Sound("Record1", 60f), assets.Sound("Record2", 60f) };
         GameObject panel = UI("DvdPanel", videoWin.transform, 150, 0, 500, 550);
         panel.SetActive(false);
         shop.dvdPannel = panel;
@@ -316,7 +316,7 @@ public static class Scenes
         print.windowsLayerManager = layers;
         soldOut.videoStockList = stockList;
         soldOut.score = score;
-        soldOut.posDataSO = a.posData;
+        soldOut.posDataSO = assets.posData;
         soldOut.videoLimit = limit;
         limit.score = score;
         limit.videoBtn = videoBtn;
@@ -329,8 +329,8 @@ public static class Scenes
         // The interior shop: one button per item, named by its item.
         InteriorBtn interior = Manager<InteriorBtn>("InteriorBtn");
         InteriorStock interiorStock = Manager<InteriorStock>("InteriorStock");
-        interiorStock.allRadioSO = a.allRadio;
-        interiorStock.allPosterSO = a.allPoster;
+        interiorStock.allRadioSO = assets.allRadio;
+        interiorStock.allPosterSO = assets.allPoster;
         InteriorCheck check = Manager<InteriorCheck>("InteriorCheck");
         GameObject interiorWin = Window("InteriorWindow", desk, 200, 0, 900, 700);
         Btn("RadioTab", interiorWin.transform, "RADIO", -350, 250, interior.RadioTab);
@@ -348,8 +348,8 @@ public static class Scenes
         interior.windowsLayerManager = layers;
         check.shopManager = shop;
         check.interiorBtn = interior;
-        check.shopDataSO = a.shopData;
-        check.posDataSO = a.posData;
+        check.shopDataSO = assets.shopData;
+        check.posDataSO = assets.posData;
         check.score = score;
         check.preRadio = Img("RadioPreview", interiorWin.transform, null, 250, 100, 160, 120);
         check.prePoster = Img("PosterPreview", interiorWin.transform, null, 250, -60, 120, 160);
@@ -361,7 +361,7 @@ public static class Scenes
         GameObject music = Window("MusicWindow", desk, 500, 300, 500, 300);
         AudioSliderController player = Manager<AudioSliderController>("AudioSliderController");
         player.audioSource = player.gameObject.AddComponent<AudioSource>();
-        player.audioSource.clip = a.Sound("Rewind", 95f);
+        player.audioSource.clip = assets.Sound("Rewind", 95f);
         player.audioSource.playOnAwake = false;
         player.timeSlider = UI("TimeSlider", music.transform, 0, 0, 400, 30).AddComponent<Slider>();
         var relay = player.timeSlider.gameObject.AddComponent<DragRelay>();
@@ -370,8 +370,8 @@ public static class Scenes
         player.currentTimeText = Text("CurrentTime", music.transform, "", -160, -50);
         player.totalTimeText = Text("TotalTime", music.transform, "", 160, -50);
         player.playerBtn = Btn("PlayButton", music.transform, "", 0, -100, player.MusicPlayer);
-        player.playIcon = a.Art("Icon_Play");
-        player.stopIcon = a.Art("Icon_Stop");
+        player.playIcon = assets.Art("Icon_Play");
+        player.stopIcon = assets.Art("Icon_Stop");
         player.playMusicName = Text("TrackName", music.transform, "", 0, 60);
         MusicBtn musicBtn = Manager<MusicBtn>("MusicBtn");
         musicBtn.musicWindow = music;
@@ -387,7 +387,7 @@ public static class Scenes
         TypewriterEffect typer = files.gameObject.AddComponent<TypewriterEffect>();
         typer.textBox = files.notNowText;
         typer.typingAudioSource = typer.gameObject.AddComponent<AudioSource>();
-        typer.typingSound = a.Sound("Typing", 0.05f);
+        typer.typingSound = assets.Sound("Typing", 0.05f);
 
         // Desktop icons.
         float y = 400;
@@ -407,7 +407,7 @@ public static class Scenes
         }
         Button open = MenuButton("OpenButton", canvas, "OPEN STORE", -860, y);
         CloseToScene close = open.gameObject.AddComponent<CloseToScene>();
-        close.posDataSO = a.posData;
+        close.posDataSO = assets.posData;
         close.videoStock = videoStock;
         SetField(close, "genreCount", new int[6]);
         open.onClick.AddListener(close.ToOpen);
@@ -433,7 +433,7 @@ public static class Scenes
     {
         GameObject window = Window("SettingsWindow", parent, 0, 0, 600, 400);
         SoundSettings sound = window.AddComponent<SoundSettings>();
-        sound.audioMixer = a.mixer;
+        sound.audioMixer = assets.mixer;
         sound.bgmSlider = VolumeSlider("BGMSlider", window.transform, 60, sound.SetBGMVolume);
         sound.sfxSlider = VolumeSlider("SFXSlider", window.transform, -60, sound.SetSFXVolume);
         settingsBtn = Manager<SettingsBtn>("SettingsBtn");
@@ -453,16 +453,16 @@ public static class Scenes
 
     static void Pointer()
     {
-        Manager<MouseClick>("MouseClick").click = a.Sound("MouseClick", 0.1f);
+        Manager<MouseClick>("MouseClick").click = assets.Sound("MouseClick", 0.1f);
         CursorSetter cursor = Manager<CursorSetter>("CursorSetter");
-        cursor.defaultCursor = a.defaultCursor;
-        cursor.hoverCursor = a.hoverCursor;
+        cursor.defaultCursor = assets.defaultCursor;
+        cursor.hoverCursor = assets.hoverCursor;
     }
 
     static void Pos(PosManager pos, PosInterface output)
     {
-        pos.posDataSO = a.posData;
-        pos.shopDataSO = a.shopData;
+        pos.posDataSO = assets.posData;
+        pos.shopDataSO = assets.shopData;
         pos.posWindow = pos.GetComponent<TextMeshProUGUI>();
         pos.posInterface = output;
     }
@@ -470,9 +470,9 @@ public static class Scenes
     static GameObject Window(string name, Transform parent, float x, float y, float w, float h)
     {
         GameObject window = UI(name, parent, x, y, w, h);
-        window.AddComponent<Image>().sprite = a.Art("WindowFrame");
+        window.AddComponent<Image>().sprite = assets.Art("WindowFrame");
         GameObject header = UI(name.Replace("Window", "Header"), window.transform, 0, h / 2 - 20, w, 40);
-        header.AddComponent<Image>().sprite = a.Art("WindowHeader");
+        header.AddComponent<Image>().sprite = assets.Art("WindowHeader");
         header.AddComponent<WindowHeader>().window = (RectTransform)window.transform;
         return window;
     }
@@ -557,7 +557,7 @@ public static class Scenes
     static Image Img(string name, Transform parent, string sprite, float x, float y, float w, float h)
     {
         Image i = UI(name, parent, x, y, w, h).AddComponent<Image>();
-        if (sprite != null) i.sprite = a.Art(sprite);
+        if (sprite != null) i.sprite = assets.Art(sprite);
         return i;
     }
 
