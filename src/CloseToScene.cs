@@ -79,32 +79,32 @@ public class CloseToScene : MonoBehaviour
         else { return -1; }
 
     }
-    void StartEnding(int i)
+    void StartEnding(int genre)
         {
-        if(i == -1) { 
+        if(genre == -1) { 
             SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 0)
+        if (genre == 0)
         {
             SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 1)
+        if (genre == 1)
         {
                 SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 2)
+        if (genre == 2)
         {
                 SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 3)
+        if (genre == 3)
         {
                 SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 4)
+        if (genre == 4)
         {
                 SceneManager.LoadScene("NormalEnding");
         }
-        if (i == 5)
+        if (genre == 5)
         {
                 SceneManager.LoadScene("NormalEnding");
         }
